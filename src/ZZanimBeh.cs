@@ -41,11 +41,10 @@ public class ZZanimBeh : MonoBehaviour {
 	
 	//emo limits manual changes
 	private void ZLimitFEmo(){	
-		// The bounds are checked in one else-if chain, so only the first out-of-range bound is
-		// corrected in a frame.
+		// Angry and Happy are each brought back within -1..1 in the same frame.
 		if(zFacialAngry > 1){zFacialAngry = 1;}
 		else if(zFacialAngry < -1){zFacialAngry = -1;}
-		else if(zFacialHappy > 1){zFacialHappy = 1;}
+		if(zFacialHappy > 1){zFacialHappy = 1;}
 		else if(zFacialHappy < -1){zFacialHappy = -1;}
 	}
 
@@ -127,10 +126,10 @@ public class ZZanimBeh : MonoBehaviour {
 	//trigger win/Xmad/salute/
 
 	public void ZWin(){
-		zzanim.SetTrigger("ztWIN");
-		// The trigger is set before the controller is replaced with the dance controller loaded
-		// from Resources.
+		// The trigger is set once the dance controller loaded from Resources is in place, since a
+		// new controller brings its own parameters.
 		zzanim.runtimeAnimatorController = Resources.Load("YzolfoDance50") as RuntimeAnimatorController;
+		zzanim.SetTrigger("ztWIN");
 	}
 
 	//triggered by keyboard
