@@ -46,9 +46,8 @@ public class YYuiDragOrbitEye : MonoBehaviour {
 		yxOffsetY 	= yUIcursorInvisible.transform.localPosition.y-Input.mousePosition.y;
 	}
 	public void YonDrag(){
-		yxNewPixelX 		= yxOffsetX+Input.mousePosition.x;
-		// Y is clamped here. X is clamped later in YprocessPix, so both stay within plus or minus
-		// yxMaxMove.
+		yxNewPixelX 		= Mathf.Clamp(yxOffsetX+Input.mousePosition.x, -yxMaxMove, yxMaxMove);
+		// X and Y are clamped here, so both stay within plus or minus yxMaxMove.
 		yxNewPixelY 		= Mathf.Clamp(yxOffsetY+Input.mousePosition.y, -yxMaxMove, yxMaxMove);
 		YprocessPix(yxNewPixelX, yxNewPixelY);
 		YprocessCam(yxNewPixelX, yxNewPixelY);
@@ -135,7 +134,7 @@ public class YYuiDragOrbitEye : MonoBehaviour {
 	public void YrotateVonly(float yfPix){
 		yxNewPixelX 		= yUIcursorInvisible.transform.localPosition.x;
 		yxNewPixelY 		= Mathf.Clamp(yfPix + yUIcursorInvisible.transform.localPosition.y, -yxMaxMove, yxMaxMove);
-		YprocessPix(transform.localPosition.x , yxNewPixelY);
+		YprocessPix(yxNewPixelX, yxNewPixelY);
 		YprocessCam(0f, yxNewPixelY);
 		YprocessEyeBall(0f, yxNewPixelY, 1f, 1f);
 		YprocessEyeIris(0f, yxNewPixelY*1.4f, 0.5f, 1f);

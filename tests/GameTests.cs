@@ -212,10 +212,12 @@ public class GameTests {
 		Assert.Equal(new Vector3(0, 27, 0).ToString(), s.eye.yUIcursorInvisible.transform.localPosition.ToString());
 		Assert.Equal(30f, s.eye.yUIeye.transform.localRotation.eulerAngles.x, 2);
 		Assert.Equal(45f, s.eye.yUIeyeIris.transform.rotation.eulerAngles.x, 2);
-		s.Run("drag 0 40");
+		s.Run("drag 300 40");
 		Assert.Equal(30f, s.eye.yUIcursorInvisible.transform.localPosition.y);
+		// X is clamped like Y: a far drag turns the camera by 3 degrees at most.
+		Assert.Equal(4f, s.cam.transform.rotation.eulerAngles.y, 2);
 		s.Run("hold right 0.2");
-		Assert.Equal(12f, s.cam.transform.rotation.eulerAngles.y, 2);
+		Assert.Equal(15f, s.cam.transform.rotation.eulerAngles.y, 2);
 		Assert.Equal(0f, s.eye.yUIcursorInvisible.transform.localPosition.x);
 		s.Run("hold c 0.2");
 		Assert.Equal(10f, s.eye.yUIcursorInvisible.transform.localPosition.y);
