@@ -54,7 +54,7 @@ public class YYuiDragOrbitEye : MonoBehaviour {
 	}
 	public void YendDrag(){
 		// Resets X to 0 while keeping Y, so the cursor recentres horizontally but keeps its pitch.
-		yxNewPixelX = yxNewPixelX - yxNewPixelX;
+		yxNewPixelX = 0f;
 		YprocessPix(yxNewPixelX, yxNewPixelY);
 	}
 	public void YeyeFollow(){
