@@ -77,8 +77,8 @@ public class YYuiDragOrbitEye : MonoBehaviour {
 		// Pitch is absolute, not cumulative. For example, Y 27 gives -30 degrees, and the result
 		// is clamped to plus or minus yxMaxRotY.
 		yxCamRotV = Mathf.Clamp(-yyMoveY/0.9f, -yxMaxRotY, yxMaxRotY); 
-		Quaternion targetRotation1 = Quaternion.Euler(yxCamRotV, yxCamRotH, 0f);
-		yCam.transform.rotation = targetRotation1; 
+		Quaternion targetRotationCam = Quaternion.Euler(yxCamRotV, yxCamRotH, 0f);
+		yCam.transform.rotation = targetRotationCam; 
 	}
 
 	public void YprocessEyeBall(float yyMoveX, float yyMoveY, float yyDivideEyeH, float yyDivideEyeV){
