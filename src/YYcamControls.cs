@@ -157,8 +157,8 @@ public class YYcamControls : MonoBehaviour {
 
 			//mem UI pixel + YcamRotX YcamRotY
 			float yCamRotH 	= pos.x*100f;
-			// Cursor Y is clamped to -30..30 to stay inside the eye widget.
-			float yCamRotV 	= Mathf.Clamp(yscriptDragOrbitEye.yUIcursorInvisible.transform.localPosition.y + pos.y*2f , -30f, 30f); 
+			// Cursor Y is clamped to plus or minus the eye's yxMaxMove to stay inside the eye widget.
+			float yCamRotV 	= Mathf.Clamp(yscriptDragOrbitEye.yUIcursorInvisible.transform.localPosition.y + pos.y*2f , -yscriptDragOrbitEye.yxMaxMove, yscriptDragOrbitEye.yxMaxMove); 
 			yscriptDragOrbitEye.YprocessPix(yCamRotH, yCamRotV);
 		}
 		// Move the camera linearly along X and Y axis
