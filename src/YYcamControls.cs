@@ -155,7 +155,7 @@ public class YYcamControls : MonoBehaviour {
 			// Yaw turns around world up and pitch around local right, so the camera never rolls.
 			transform.RotateAround(transform.position, Vector3.up 	  , pos.x * turnSpeed);
 
-			//mem UI pixel + YcamRotX YcamRotY
+			//mem UI pixel + yCamRotH yCamRotV
 			float yCamRotH 	= pos.x*100f;
 			// Cursor Y is clamped to plus or minus the eye's yxMaxMove to stay inside the eye widget.
 			float yCamRotV 	= Mathf.Clamp(yscriptDragOrbitEye.yUIcursorInvisible.transform.localPosition.y + pos.y*2f , -yscriptDragOrbitEye.yxMaxMove, yscriptDragOrbitEye.yxMaxMove); 
